@@ -278,7 +278,7 @@ namespace ScanWatcher
                             File.Delete(tmpImagePath);
                         }
                         File.Copy(actualImagePath, tmpImagePath);
-                        pictureBox.Load(tmpImagePath);
+                        pictureBox.Load(Path.GetFullPath(tmpImagePath));
                         pictureBox.Show();
                     }
                 }

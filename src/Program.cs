@@ -33,8 +33,8 @@ namespace ScanWatcher
             int iAdobeVersion = 0;
             try
             {
-                Type AcroExch = Type.GetTypeFromProgID("AcroPDF.PDF");
-                Object AcroExchInstance = Activator.CreateInstance(AcroExch);
+                Object AcroExchInstance = Microsoft.VisualBasic.Interaction.CreateObject("AcroPDF.PDF");
+                Type AcroExch = AcroExchInstance.GetType();
                 String obj = AcroExch.InvokeMember("GetVersions", BindingFlags.InvokeMethod, null, AcroExchInstance, null) as String;
                 iAdobeVersion = Int32.Parse(obj.Substring(obj.IndexOf("=") + 1, obj.IndexOf(".") - obj.IndexOf("=") - 1));
             }

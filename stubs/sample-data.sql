@@ -1,0 +1,25 @@
+-- Sample rows for the SQL Server stand-in's database (run after src/schema.sql).
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (1, 'Conveyancing', 'CaseType');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (2, 'Litigation', 'CaseType');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (3, 'Probate', 'CaseType');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (10, 'Open', 'ActivityStatus');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (11, 'Completed', 'ActivityStatus');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (20, 'Correspondence', 'ActivityType');
+INSERT INTO ItemList (ID, Item, Item_Type) VALUES (21, 'Court document', 'ActivityType');
+INSERT INTO Activity_Group (ID, Group_Name, Case_Category_ID) VALUES (1, 'Incoming post', 1);
+INSERT INTO Activity_Group (ID, Group_Name, Case_Category_ID) VALUES (2, 'Contracts', 1);
+INSERT INTO Activity_Group (ID, Group_Name, Case_Category_ID) VALUES (3, 'Incoming post', 2);
+INSERT INTO Activity_Group (ID, Group_Name, Case_Category_ID) VALUES (4, 'Pleadings', 2);
+INSERT INTO Activity_Group (ID, Group_Name, Case_Category_ID) VALUES (5, 'Incoming post', 3);
+INSERT INTO [User] (User_Name, User_Status, Rate) VALUES ('anne', 1, 120);
+INSERT INTO [User] (User_Name, User_Status, Rate) VALUES ('bob', 1, 95.5);
+INSERT INTO [User] (User_Name, User_Status, Rate) VALUES ('carol', 0, 80);
+INSERT INTO Cases VALUES (1, 'Smith purchase of 4 Elm Road', 'CONV', '0001', 1, 'Open', 'anne');
+INSERT INTO Cases VALUES (2, 'Jones v Brown', 'LIT', '0002', 2, 'Open', 'bob');
+INSERT INTO Cases VALUES (3, 'Estate of M. O''Neill', 'PROB', '0003', 3, 'Open', 'anne');
+INSERT INTO Cases VALUES (4, 'Taylor sale of 9 Mill Lane', 'CONV', '0004', 1, 'Closed', 'bob');
+INSERT INTO Cases VALUES (5, 'Green v City Council', 'LIT', '0005', 2, 'Closed', 'anne');
+INSERT INTO Cases VALUES (6, 'Walker remortgage', 'CONV', '0006', 1, 'Open', 'bob');
+INSERT INTO Global_Settings (Time_Units, Unit_Quantity) VALUES ('mins', 15);
+INSERT INTO Global_Parms (NoteDoc_ID) VALUES (100);
+INSERT INTO Parms_Para (docnumber) VALUES (1000);
