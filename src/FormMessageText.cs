@@ -15,6 +15,7 @@ namespace ScanWatcher
             InitializeComponent();
 
             this.fw = fw;
+            dateTimePicker.Value = DateTime.Now;
         }
 
         private void FormMessageText_Load(object sender, EventArgs e)

@@ -332,15 +332,17 @@ namespace ScanWatcher
                     dirTemp[filePos] = new DirectoryInfo(Program.TempPath + "\\ScanTemp\\" + fi.Name);
                     dirTemp[filePos].Attributes = FileAttributes.Hidden;
 
-                    ArrayList currentFileTmpDir = new ArrayList(dirTemp[filePos].GetFiles());
+                    ArrayList currentFileTmpDir = new ArrayList(dirTemp[filePos].GetFiles().OrderBy(f => f.Name).ToArray());
                     if (pRefreshTemp || currentFileTmpDir.Count == 0)
                     {
+                        foreach (FileInfo page in currentFileTmpDir)
+                            page.Delete(); // pages of an earlier split would be listed beside the new ones
                         var splitter = new TiffSplitter();
 
                         try
                         {
                             splitter.SplitTiff(fi.FullName, dirTemp[filePos].FullName + "\\{1}_page{3}{2}");
-                            listedFilesList.AddRange(dirTemp[filePos].GetFiles());
+                            listedFilesList.AddRange(dirTemp[filePos].GetFiles().OrderBy(f => f.Name).ToArray());
                         }
                         finally
                         {
@@ -350,7 +352,7 @@ namespace ScanWatcher
 
                         //create a temporal structure
                         ArrayList helpList = new ArrayList();
-                        helpList.AddRange(dirTemp[filePos].GetFiles());
+                        helpList.AddRange(dirTemp[filePos].GetFiles().OrderBy(f => f.Name).ToArray());
                         for (int i = 0; i < helpList.Count; i++)
                         { //this for is only for add the images already threated to list
                             FileWithPos act = new FileWithPos();
@@ -637,7 +639,7 @@ namespace ScanWatcher
                     if (elementsMarked > 0)
                     {
                         //get the whole TIFF file and its pages
-                        var dirTif = new ArrayList(new DirectoryInfo(Program.TempPath + "\\ScanTemp\\" + file.Name).GetFiles());
+                        var dirTif = new ArrayList(new DirectoryInfo(Program.TempPath + "\\ScanTemp\\" + file.Name).GetFiles().OrderBy(f => f.Name).ToArray());
 
                         // Filename list for JoinTiff
                         var fileNameList = new List<string>(dirTif.Count - elementsMarked);
@@ -1081,7 +1083,7 @@ namespace ScanWatcher
 
             // Load the helplist
             helpList.Clear();
-            helpList.AddRange(dirTemp[position].GetFiles());
+            helpList.AddRange(dirTemp[position].GetFiles().OrderBy(f => f.Name).ToArray());
 
             string actualPath = ((FileInfo)fileList[position]).FullName;
             ((FileInfo)fileList[position]).Delete();

@@ -27,15 +27,11 @@ namespace ScanWatcher.Tests
                 string user = null;
 
                 Ui.Run(() => typeof(FormWatcher).Assembly.GetType("ScanWatcher.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null),
-                       () =>
+                       window =>
                        {
-                           Form window = Ui.OpenForm("FormWatcher");
-                           if (window == null || !window.Visible)
-                               return false;
-                           images = Ui.Get<ListBox>(window, "listImages").Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                           images = Ui.Items(window);
                            cases = Ui.Get<ListView>(window, "listCases").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                            user = Ui.Get<ToolStripStatusLabel>(window, "lblUserName").Text;
-                           return true;
                        });
 
                 Assert.StartsWith(first, images[0]);

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,7 +25,9 @@ namespace ScanWatcher.Tests
         readonly object oldFolder, oldUser;
         public readonly string Folder, Scans;
 
-        public Workspace(string rows, string user = "anne")
+        public const string User = "INSERT INTO [User] VALUES ('anne', 1, 100);";
+
+        public Workspace(string rows = User, string user = "anne")
         {
             Folder = Path.Combine(Path.GetTempPath(), "ScanWatcherTest" + Guid.NewGuid().ToString("N"));
             Scans = Path.Combine(Folder, "scans");
@@ -36,6 +41,10 @@ namespace ScanWatcher.Tests
             oldUser = key.GetValue("ScannerUser");
             key.SetValue("ScannerFolderPath", Scans);
             key.SetValue("ScannerUser", user);
+
+            string temp = Path.Combine(Folder, "tmp");
+            Directory.CreateDirectory(Path.Combine(temp, "ScanTemp", "load"));
+            typeof(FormWatcher).Assembly.GetType("ScanWatcher.Program").GetField("TempPath").SetValue(null, temp);
         }
 
         public static string RegistryValue(string name)
@@ -58,50 +67,164 @@ namespace ScanWatcher.Tests
         }
     }
 
+    /// <summary>
+    /// Scans made by the tests: TIFF pages told apart by their widths.
+    /// </summary>
+    static class Scans
+    {
+        public static void Tiff(string path, params int[] widths)
+        {
+            var pages = new List<string>();
+            foreach (int width in widths)
+            {
+                pages.Add(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif"));
+                using (var bitmap = new Bitmap(width, 8))
+                    bitmap.Save(pages[pages.Count - 1], ImageFormat.Tiff);
+            }
+            using (var splitter = new TiffSplitter())
+                splitter.JoinTiff(pages, path);
+            pages.ForEach(File.Delete);
+        }
+
+        public static void Png(string path)
+        {
+            using (var bitmap = new Bitmap(5, 5))
+                bitmap.Save(path, ImageFormat.Png);
+        }
+
+        public static int[] Widths(string tiff)
+        {
+            using (Image image = Image.FromFile(tiff))
+            {
+                return Enumerable.Range(0, image.GetFrameCount(FrameDimension.Page))
+                                 .Select(i => { image.SelectActiveFrame(FrameDimension.Page, i); return image.Width; }).ToArray();
+            }
+        }
+    }
+
     static class Ui
     {
         /// <summary>
-        /// Runs start (which runs a message loop, or leaves forms open) while a timer calls tick until it returns true.
+        /// Runs start (which runs the program's message loop) and, once the main window shows, script on it;
+        /// each modal dialog that opens meanwhile is handed to the next of dialogs.
         /// </summary>
-        public static void Run(Action start, Func<bool> tick)
+        public static void Run(Action start, Action<FormWatcher> script, params Action<Form>[] dialogs)
         {
             Exception failure = null;
-            var timer = new Timer { Interval = 200 };
+            bool started = false;
+            var answers = new Queue<Action<Form>>(dialogs);
+            var answered = new HashSet<Form>();
             DateTime end = DateTime.Now.AddSeconds(60);
-            timer.Tick += (s, e) =>
+            Action finish = () =>
             {
-                try
-                {
-                    if (!tick() && DateTime.Now < end)
-                        return;
-                }
-                catch (Exception exc)
-                {
-                    failure = exc;
-                }
-                timer.Stop();
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
                     form.Close();
                 Application.ExitThread();
             };
-            timer.Start();
+            // A timer does not tick again while its own Tick runs: the script and the dialogs each have one.
+            var scriptTimer = new Timer { Interval = 200 };
+            scriptTimer.Tick += (s, e) =>
+            {
+                var main = (FormWatcher)OpenForm("FormWatcher");
+                if (started || main == null || !main.Visible || Application.OpenForms.Cast<Form>().Any(f => f.Modal))
+                    return;
+                started = true;
+                scriptTimer.Stop();
+                try
+                {
+                    script(main);
+                    Assert.Empty(answers);
+                }
+                catch (Exception exc)
+                {
+                    failure = failure ?? exc;
+                }
+                finish();
+            };
+            var dialogTimer = new Timer { Interval = 200 };
+            dialogTimer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && answered.Add(f));
+                if (DateTime.Now > end)
+                {
+                    failure = failure ?? new TimeoutException();
+                    finish();
+                }
+                else if (dialog != null && answers.Count == 0)
+                {
+                    failure = failure ?? new Exception("Unexpected dialog: " + Text(dialog));
+                    dialog.Close();
+                }
+                else if (dialog != null)
+                    answers.Dequeue()(dialog);
+            };
+            scriptTimer.Start();
+            dialogTimer.Start();
             start();
-            timer.Dispose();
+            scriptTimer.Dispose();
+            dialogTimer.Dispose();
             if (failure != null)
                 throw new Exception(failure.Message, failure);
+            Assert.True(started, "The main window did not show");
+        }
+
+        /// <summary>
+        /// Opens the main window on the workspace as the program does.
+        /// </summary>
+        public static void Watch(Action<FormWatcher> script, params Action<Form>[] dialogs)
+        {
+            Run(() => Application.Run(new FormWatcher()), script, dialogs);
+        }
+
+        public static Action<Form> Answer(DialogResult result, List<string> texts = null)
+        {
+            return form =>
+            {
+                if (texts != null)
+                    texts.Add(Text(form));
+                form.DialogResult = result;
+                form.Close();
+            };
+        }
+
+        static string Text(Form form)
+        {
+            FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return field != null ? (string)field.GetValue(form) : form.Text;
         }
 
         public static T Get<T>(object target, string field)
         {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(target);
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static object Call(object target, string method, params object[] arguments)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, arguments);
         }
 
         public static Form OpenForm(string typeName)
         {
-            foreach (Form form in Application.OpenForms)
-                if (form.GetType().Name == typeName)
-                    return form;
-            return null;
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == typeName);
+        }
+
+        public static string Status(FormWatcher window)
+        {
+            return Get<ToolStripStatusLabel>(window, "lblFileNumber").Text + "/" + Get<ToolStripStatusLabel>(window, "lblFiles").Text;
+        }
+
+        public static void Click(FormWatcher window, string item)
+        {
+            object control = Get<object>(window, item);
+            if (control is Button)
+                ((Button)control).PerformClick();
+            else
+                ((ToolStripItem)control).PerformClick();
+        }
+
+        public static string[] Items(FormWatcher window)
+        {
+            return Get<ListBox>(window, "listImages").Items.Cast<object>().Select(i => i.ToString()).ToArray();
         }
     }
 }
