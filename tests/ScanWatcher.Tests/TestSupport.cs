@@ -132,6 +132,7 @@ namespace ScanWatcher.Tests
                 scriptTimer.Stop();
                 try
                 {
+                    Assert.True(script != null, "The main window showed");
                     script(main);
                     Assert.Empty(answers);
                 }
@@ -165,7 +166,7 @@ namespace ScanWatcher.Tests
             dialogTimer.Dispose();
             if (failure != null)
                 throw new Exception(failure.Message, failure);
-            Assert.True(started, "The main window did not show");
+            Assert.True(started || script == null, "The main window did not show");
         }
 
         /// <summary>
@@ -174,6 +175,20 @@ namespace ScanWatcher.Tests
         public static void Watch(Action<FormWatcher> script, params Action<Form>[] dialogs)
         {
             Run(() => Application.Run(new FormWatcher()), script, dialogs);
+        }
+
+        /// <summary>
+        /// Answers a dialog of the program: sets it up, then clicks its button once the timer's tick is over,
+        /// so that the dialogs which that click opens are answered too.
+        /// </summary>
+        public static Action<Form> Fill(string button, Action<Form> setUp = null)
+        {
+            return form =>
+            {
+                if (setUp != null)
+                    setUp(form);
+                form.BeginInvoke((Action)(() => ((Button)form.Controls[button]).PerformClick()));
+            };
         }
 
         public static Action<Form> Answer(DialogResult result, List<string> texts = null)
@@ -205,7 +220,7 @@ namespace ScanWatcher.Tests
 
         public static Form OpenForm(string typeName)
         {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == typeName);
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == typeName && !form.IsDisposed);
         }
 
         public static string Status(FormWatcher window)
