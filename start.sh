@@ -6,6 +6,7 @@ top=$PWD
 bin=$top/src/bin/Debug/net48
 
 dotnet build src/ScanWatcher.csproj -nologo -v q
+dotnet build stubs/setup/Setup.csproj -nologo -v q
 cp stubs/ScanWatcher.exe.config "$bin/ScanWatcher.exe.config"
 
 mkdir -p run
@@ -21,6 +22,15 @@ if [ ! -d run/scans ]; then
     mkdir -p "$key"
     echo "<values><value name=\"ScannerFolderPath\" type=\"string\">$top/run/scans</value><value name=\"ScannerUser\" type=\"string\">anne</value></values>" > "$key/values.xml"
 fi
+
+# The update server's stand-in, at the DownloadURL of stubs/ScanWatcher.exe.config: it serves the program's
+# own version, so that a plain start offers no update, and the setup's stand-in.
+mkdir -p run/update
+sed -n 's#.*<Version>\(.*\)\.[0-9]*</Version>.*#\1#p' src/ScanWatcher.csproj > run/update/version_sc
+cp stubs/setup/bin/Debug/net48/Setup.exe run/update/eXpd8ScanWatcherActive.exe
+python3 -m http.server 8765 --bind 127.0.0.1 --directory run/update > /dev/null 2>&1 &
+server=$!
+trap 'kill $server' EXIT
 
 cd run
 export MONO_IOMAP=all

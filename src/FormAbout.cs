@@ -13,7 +13,7 @@ namespace ScanWatcher
             InitializeComponent();
 
             Assembly assembly = Assembly.GetExecutingAssembly();
-            labelProductName.Text = Application.ProductName;
+            labelProductName.Text = ((AssemblyProductAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyProductAttribute))).Product;
             labelVersion.Text = AppHelpers.GetTranslation("Version") + " " + assembly.GetName().Version;
             labelCopyright.Text = ((AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyCopyrightAttribute))).Copyright;
 

@@ -181,7 +181,8 @@ namespace ScanWatcher
         /// <returns></returns>
         private string GetUpgradeFolder()
         {
-            return AppHelpers.GetDrive() + @":\Practpro\Upgrade";
+            string drive = AppHelpers.GetDrive();
+            return (drive.Length == 1 ? drive + ":" : drive) + @"\Practpro\Upgrade";
         }
 
         /// <summary>

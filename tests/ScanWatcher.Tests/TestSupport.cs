@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Configuration;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -24,6 +28,7 @@ namespace ScanWatcher.Tests
         readonly string oldDirectory = Environment.CurrentDirectory;
         readonly object oldFolder, oldUser;
         public readonly string Folder, Scans;
+        public readonly int Port;
 
         public const string User = "INSERT INTO [User] VALUES ('anne', 1, 100);";
 
@@ -42,9 +47,51 @@ namespace ScanWatcher.Tests
             key.SetValue("ScannerFolderPath", Scans);
             key.SetValue("ScannerUser", user);
 
+            // The update check goes to this test's own server, or to nobody: never to the code's default address.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = (SettingsBase)typeof(FormWatcher).Assembly.GetType("ScanWatcher.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["DownloadURL"] = "http://127.0.0.1:" + Port + "/";
+
             string temp = Path.Combine(Folder, "tmp");
             Directory.CreateDirectory(Path.Combine(temp, "ScanTemp", "load"));
             typeof(FormWatcher).Assembly.GetType("ScanWatcher.Program").GetField("TempPath").SetValue(null, temp);
+        }
+
+        /// <summary>
+        /// The update server's stand-in on this workspace's port, serving the given version and the setup's stand-in.
+        /// </summary>
+        public IDisposable ServeUpdate(string version)
+        {
+            if (Directory.Exists(Upgrade("")))
+                Directory.Delete(Upgrade(""), true);
+            string folder = Path.Combine(Folder, "update");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "version_sc"), version);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup.exe"), Path.Combine(folder, "eXpd8ScanWatcherActive.exe"));
+            Process server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + Port + " --bind 127.0.0.1 --directory " + folder) { UseShellExecute = false });
+            for (var client = new TcpClient(); !client.Connected; System.Threading.Thread.Sleep(100))
+            {
+                try { client.Connect(IPAddress.Loopback, Port); } catch (SocketException) { }
+            }
+            return new Stopper(() => { server.Kill(); server.WaitForExit(); Directory.Delete(Upgrade(""), true); });
+        }
+
+        /// <summary>
+        /// A file of the upgrade folder on the program's drive, which has no letter here.
+        /// </summary>
+        public static string Upgrade(string file)
+        {
+            return Path.Combine("/Practpro/Upgrade", file);
+        }
+
+        class Stopper : IDisposable
+        {
+            readonly Action stop;
+            public Stopper(Action stop) { this.stop = stop; }
+            public void Dispose() { stop(); }
         }
 
         public static string RegistryValue(string name)
