@@ -21,6 +21,13 @@ namespace ScanWatcher.Tests
             }
         }
 
+        static bool Downloaded(string version)
+        {
+            string versionFile = Workspace.Upgrade("version_sc"), setup = Workspace.Upgrade(Setup);
+            return File.Exists(versionFile) && File.ReadAllText(versionFile) == version && File.Exists(setup)
+                && new FileInfo(setup).Length == new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup.exe")).Length;
+        }
+
         [Fact]
         public void MinimizingHidesInTheTrayAndTheIconBringsTheWindowBack()
         {
@@ -134,7 +141,7 @@ namespace ScanWatcher.Tests
             {
                 Ui.Watch(window =>
                 {
-                    WaitFor(() => File.Exists(Workspace.Upgrade(Setup)) && File.Exists(Workspace.Upgrade("version_sc")));
+                    WaitFor(() => Downloaded("1.2.0"));
                     Ui.Click(window, "toolStripShow");
                     Assert.False(window.Visible);
                 }, Ui.Answer(DialogResult.Yes, texts));
@@ -163,7 +170,7 @@ namespace ScanWatcher.Tests
                     Ui.Watch(window =>
                     {
                         if (!offered)
-                            WaitFor(() => File.ReadAllText(Workspace.Upgrade("version_sc")) == "1.2.0" && new FileInfo(Workspace.Upgrade(Setup)).Length > 5);
+                            WaitFor(() => Downloaded("1.2.0"));
                     }, offered ? new[] { Ui.Answer(DialogResult.No, texts) } : new Action<Form>[0]);
                 }
                 Assert.Equal(offered ? new[] { true } : new bool[0], texts.Select(text => text.StartsWith("A newer version (1.3.0)")));
