@@ -24,8 +24,15 @@ namespace ScanWatcher.Tests
         static bool Downloaded(string version)
         {
             string versionFile = Workspace.Upgrade("version_sc"), setup = Workspace.Upgrade(Setup);
-            return File.Exists(versionFile) && File.ReadAllText(versionFile) == version && File.Exists(setup)
-                && new FileInfo(setup).Length == new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup.exe")).Length;
+            try
+            {
+                return File.ReadAllText(versionFile) == version
+                    && new FileInfo(setup).Length == new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup.exe")).Length;
+            }
+            catch (IOException)
+            {
+                return false; // not there yet, or still being written
+            }
         }
 
         [Fact]
@@ -145,8 +152,8 @@ namespace ScanWatcher.Tests
                     Ui.Click(window, "toolStripShow");
                     Assert.False(window.Visible);
                 }, Ui.Answer(DialogResult.Yes, texts));
+                WaitFor(() => File.Exists(log) && File.ReadAllText(log).EndsWith(Environment.NewLine));
             }
-            WaitFor(() => File.Exists(log));
             Assert.StartsWith("A newer version (1.2.0) of this program downloaded and ready to install.", texts.Single());
             Assert.Equal("/silent /nocancel /log=" + Path.GetDirectoryName(log) + @"\swintsall.log", File.ReadAllText(log).Trim());
             File.Delete(log);
