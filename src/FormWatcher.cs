@@ -352,7 +352,7 @@ namespace ScanWatcher
 
                         //create a temporal structure
                         ArrayList helpList = new ArrayList();
-                        helpList.AddRange(dirTemp[filePos].GetFiles().OrderBy(f => f.Name).ToArray());
+                        helpList.AddRange(dirTemp[filePos].GetFiles());
                         for (int i = 0; i < helpList.Count; i++)
                         { //this for is only for add the images already threated to list
                             FileWithPos act = new FileWithPos();

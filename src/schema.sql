@@ -1,4 +1,4 @@
--- The practice database's tables and columns that ScanWatcher reads and writes.
+-- The tables and columns of the practice database that ScanWatcher reads and writes.
 CREATE TABLE ItemList (ID int NOT NULL PRIMARY KEY, Item varchar(100) NOT NULL, Item_Type varchar(50) NOT NULL);
 CREATE TABLE Activity_Group (ID int NOT NULL PRIMARY KEY, Group_Name varchar(100) NOT NULL, Case_Category_ID int NOT NULL);
 CREATE TABLE [User] (User_Name varchar(50) NOT NULL PRIMARY KEY, User_Status int NOT NULL, Rate money NULL);
