@@ -187,7 +187,7 @@ namespace ScanWatcher
 			this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
 			this.deleteToolStripMenuItem1.Size = new System.Drawing.Size(123, 22);
 			this.deleteToolStripMenuItem1.Text = "Delete";
-			this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.buttonDelete_Click);
+			this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.deleteToolStripMenuItem2_Click);
 			// 
 			// timer
 			// 

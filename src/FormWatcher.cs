@@ -187,6 +187,8 @@ namespace ScanWatcher
 
             actualizeFiles(folderPath);
             _streXpd8User = (string)exepd8Key.GetValue("ScannerUser");
+            exepd8Key.Close();
+            software.Close();
             if ((int)SysHelpers.Select("select count(1) from [User] where [User_Name] = '" + (_streXpd8User ?? "").Replace("'", "''") + "'").Rows[0][0] == 0)
             {
                 MessageBox.Show(AppHelpers.GetTranslation("Selected user does not exist. Please select another user."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -260,7 +262,7 @@ namespace ScanWatcher
                         File.SetAttributes(tmpPDFPath, System.IO.FileAttributes.Normal);
                     }
                     File.Copy(actualImagePath, tmpPDFPath, true);
-                    pdfViewer.src = actualImagePath;
+                    pdfViewer.src = tmpPDFPath;
                     pictureBox.Hide();
                     pdfViewer.SetBounds(0, 0, pdfViewer.Parent.Width, pdfViewer.Parent.Height);
                     pdfViewer.Visible = true;
@@ -483,7 +485,7 @@ namespace ScanWatcher
 
             SysHelpers.ExecuteNonQuery("INSERT INTO SingleCase_NoteDoc (Case_ID, NoteDoc_ID, NoteBy, Alarm_ID, Date_Created, Synopsis, Doc_Title, Doc_Number, Time_Units, Hours, Minutes, Cost, Outlay, Doc_Status, Activity_Type, Activity_Group) VALUES ("
                    + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "', 0 ," + synoppsiDate + " ,'" + AppHelpers.Left(synoppsi ?? "", 255).Replace("'", "''") + "','"
-                   + (AppHelpers.Left(synoppsi.Replace(":", "").Replace("?", "") + " Scanned", (255 - extension.Length)) + extension).Replace("'", "''") + "'," + docID + ", '1', " + _hours + ", " + _mins + ", convert(money, '"
+                   + (AppHelpers.Left(string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())) + " Scanned", (255 - extension.Length)) + extension).Replace("'", "''") + "'," + docID + ", '1', " + _hours + ", " + _mins + ", convert(money, '"
                    + (int)_cost + "." + AppHelpers.GetFractionDigits(_cost) + "', 103), 0," + AppHelpers.GetActivityStatusID(formMesText.getStatus()) + "," + AppHelpers.GetActivityTypeID(formMesText.getType()) + "," + AppHelpers.GetActivityGroupID(formMesText.getGroup(), caseCategory) + ")",
                    true, ref noTran);
 
@@ -513,7 +515,7 @@ namespace ScanWatcher
 
             Directory.CreateDirectory(exePathDrive + "\\PractPro\\doc\\" + actualDir);
             path = exePathDrive + "\\PractPro\\doc\\"
-            + actualDir + "\\" + docID + AppHelpers.Left(synoppsi.Replace(":", "").Replace("?", "") + " Scanned", (255 - extension.Length))
+            + actualDir + "\\" + docID + AppHelpers.Left(string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())) + " Scanned", (255 - extension.Length))
             + extension;
 
             attachFile.CopyTo(path);
@@ -653,6 +655,10 @@ namespace ScanWatcher
                             {
                                 fileNameList.Add(((FileInfo)dirTif[j]).FullName);
                                 cont++;
+                            }
+                            else
+                            {
+                                ((FileInfo)dirTif[j]).Delete(); // a deleted page's file would be listed again beside the rest
                             }
                         }
 
@@ -835,7 +841,7 @@ namespace ScanWatcher
                             actualizePage();
                             if (getFileType(imagesHashTable[listImages.SelectedIndex].ToString()) == ScannedItemType.TIFFTYPE)
                             {
-                                showFixTiffLink(((FileInfo)fileList[filePos]).FullName);
+                                showFixTiffLink(((FileInfo)fileList[allListed ? ((FileWithPos)ListedFilesWithPos[listImages.SelectedIndex]).Position : filePos]).FullName);
                             }
                             break;
                     }
@@ -996,6 +1002,8 @@ namespace ScanWatcher
                     }
 
                     exepd8Key.SetValue("ScannerFolderPath", folderBrowserDialog.SelectedPath);
+                    exepd8Key.Close();
+                    software.Close();
                     clearImageList();
                     actualizeFiles(folderBrowserDialog.SelectedPath);
                 }
@@ -1023,6 +1031,8 @@ namespace ScanWatcher
             }
 
             exepd8Key.SetValue("ScannerUser", user);
+            exepd8Key.Close();
+            software.Close();
             lblUserName.Text = user;
             _streXpd8User = user;
         }
@@ -1216,6 +1226,11 @@ namespace ScanWatcher
                         {
                             boolArray.Add(new bool[getNumberOfPages(((FileInfo)fileList[i]).FullName)]);
                         }
+                        foreach (int index in selectedItems)
+                        { // mark the selected page: its place among the listed items of its file
+                            int position = ((FileWithPos)ListedFilesWithPos[index]).Position;
+                            ((bool[])boolArray[position])[index - ListedFilesWithPos.Cast<FileWithPos>().TakeWhile(f => f.Position != position).Count()] = true;
+                        }
                         deleteFiles(boolArray);
                     }
                     numberOfFiles = fileList.Count;
@@ -1267,6 +1282,8 @@ namespace ScanWatcher
                             break;
                         case ShellAction.ConvertTiff:
 
+                            if (allListed)
+                                filePos = ((FileWithPos)ListedFilesWithPos[listImages.SelectedIndex]).Position; // the selected page's file
                             var originalFile = ((FileInfo)fileList[filePos]).FullName;
                             var tiffOriginalPath = Path.GetDirectoryName(originalFile) + FormWatcher.strBackupDirName;
                             var tiffBackupFilePath = tiffOriginalPath + "\\" + Path.GetFileName(originalFile);

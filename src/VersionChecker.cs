@@ -100,7 +100,7 @@ namespace ScanWatcher
                 if (File.Exists(downloadedVersionFile))
                 {
                     StreamReader sr = new StreamReader(downloadedVersionFile);
-                    downloadedVerString = sr.ReadLine();
+                    downloadedVerString = sr.ReadLine() ?? "0.0.0";
                     sr.Close();
                 }
 
@@ -148,7 +148,9 @@ namespace ScanWatcher
                     client1.DownloadFileAsync(new Uri(strDownloadURL + strSetupFileName), GetUpgradeFolder() + @"\" + strSetupFileName);
                     client1.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
 
-                    client2.DownloadFileAsync(new Uri(strDownloadURL + strVersionFileName), GetUpgradeFolder() + @"\" + strVersionFileName);
+                    // the version file tells that the setup is downloaded: fetched only once the setup's download has ended
+                    client1.DownloadFileCompleted += (sender, e) =>
+                        client2.DownloadFileAsync(new Uri(strDownloadURL + strVersionFileName), GetUpgradeFolder() + @"\" + strVersionFileName);
                 }
             }
             catch(Exception exc)

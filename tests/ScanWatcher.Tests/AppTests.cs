@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -181,6 +184,57 @@ namespace ScanWatcher.Tests
                     }, offered ? new[] { Ui.Answer(DialogResult.No, texts) } : new Action<Form>[0]);
                 }
                 Assert.Equal(offered ? new[] { true } : new bool[0], texts.Select(text => text.StartsWith("A newer version (1.3.0)")));
+            }
+        }
+
+        [Fact]
+        public void TheVersionFileIsFetchedOnlyOnceTheSetupDownloadHasEnded()
+        {
+            using (var workspace = new Workspace())
+            {
+                if (Directory.Exists(Workspace.Upgrade("")))
+                    Directory.Delete(Workspace.Upgrade(""), true);
+                // An update server that sends the version, and only the start of the setup until told to stop.
+                var listener = new TcpListener(IPAddress.Loopback, workspace.Port);
+                listener.Start();
+                var setupClients = new List<TcpClient>();
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            TcpClient client = listener.AcceptTcpClient();
+                            NetworkStream stream = client.GetStream();
+                            var reader = new StreamReader(stream);
+                            string request = reader.ReadLine();
+                            while (reader.ReadLine() != "") { }
+                            bool setup = request.Contains(Setup);
+                            byte[] answer = Encoding.ASCII.GetBytes(setup ? "HTTP/1.0 200 OK\r\nContent-Length: 100000\r\n\r\nMZ" : "HTTP/1.0 200 OK\r\nContent-Length: 5\r\n\r\n1.2.0");
+                            stream.Write(answer, 0, answer.Length);
+                            if (setup)
+                                lock (setupClients) setupClients.Add(client);
+                            else
+                                client.Close();
+                        }
+                    }
+                    catch (SocketException) { }
+                }) { IsBackground = true }.Start();
+                Ui.Watch(window =>
+                {
+                    WaitFor(() => File.Exists(Workspace.Upgrade(Setup)) && setupClients.Count > 0);
+                    for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; Thread.Sleep(50))
+                        Application.DoEvents();
+                    Assert.False(File.Exists(Workspace.Upgrade("version_sc")), "version file while the setup still downloads"); // so a program closed now takes no half setup for a whole one next time
+                    lock (setupClients) setupClients.ForEach(client => client.Close());
+                    WaitFor(() =>
+                    {
+                        try { return File.ReadAllText(Workspace.Upgrade("version_sc")) == "1.2.0"; }
+                        catch (IOException) { return false; } // not there yet, or still being written
+                    });
+                });
+                listener.Stop();
+                Directory.Delete(Workspace.Upgrade(""), true);
             }
         }
 

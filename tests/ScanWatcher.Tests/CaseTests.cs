@@ -109,8 +109,8 @@ namespace ScanWatcher.Tests
         [Fact]
         public void AttachJoinsTheSelectedPagesAndStoresABilledNote()
         {
-            string synopsis = "Bank letter: " + Guid.NewGuid().ToString("N").Substring(0, 8) + "?";
-            string stored = "/PractPro/doc/5000/5000" + synopsis.Replace(":", "").Replace("?", "") + " Scanned.tif";
+            string synopsis = "Bank letter 1/2: " + Guid.NewGuid().ToString("N").Substring(0, 8) + "?";
+            string stored = "/PractPro/doc/5000/5000" + synopsis.Replace(":", "").Replace("?", "").Replace("/", "") + " Scanned.tif";
             var texts = new List<string>();
             var date = new DateTime(2026, 3, 4, 5, 6, 7);
             try

@@ -109,7 +109,7 @@ namespace ScanWatcher.Tests
                             Assert.True(Ui.Get<PictureBox>(window, "pictureBox").Visible);
                         else if (item == "invoice.pdf")
                         {
-                            Assert.Equal(Path.Combine(workspace.Scans, item), Ui.Get<AxAcroPDFLib.AxAcroPDF>(window, "pdfViewer").src);
+                            Assert.Equal(Path.Combine(workspace.Folder, "tmp") + @"\ScanTemp\load\load.pdf", Ui.Get<AxAcroPDFLib.AxAcroPDF>(window, "pdfViewer").src);
                             Assert.True(File.Exists(Path.Combine(workspace.Folder, "tmp", "ScanTemp", "load", "load.pdf")));
                         }
                         else if (item == "notes.txt")
@@ -139,6 +139,32 @@ namespace ScanWatcher.Tests
                     Assert.Equal(new[] { 11, 12 }, Scans.Widths(Path.Combine(workspace.Scans, "eXpd8 BAK", "scan.tif")));
                     Assert.Equal(new[] { 11, 12 }, Scans.Widths(scan));
                     Assert.Equal(Pages("scan", 2), Ui.Items(window));
+                });
+            }
+        }
+
+        [Fact]
+        public void TiffLinkInAllDocsGoesByTheSelectedPagesFile()
+        {
+            using (var workspace = new Workspace())
+            {
+                Scans.Tiff(Path.Combine(workspace.Scans, "a.tif"), 11);
+                Scans.Tiff(Path.Combine(workspace.Scans, "b.tif"), 21, 22);
+                Scans.Tiff(Path.Combine(workspace.Scans, "d.tif"), 41, 42);
+                Scans.Png(Path.Combine(workspace.Scans, "c.png"));
+                string backups = Path.Combine(workspace.Scans, "eXpd8 BAK");
+                Directory.CreateDirectory(backups);
+                File.Copy(Path.Combine(workspace.Scans, "a.tif"), Path.Combine(backups, "a.tif"));
+                Ui.Watch(window =>
+                {
+                    // b or d, whichever is listed later: never the first file
+                    string later = Ui.Get<System.Collections.ArrayList>(window, "fileList").Cast<FileInfo>().Select(f => f.Name).Last(n => n == "b.tif" || n == "d.tif");
+                    Ui.Click(window, "buttonListAll");
+                    Select(Ui.Get<ListBox>(window, "listImages"), Path.GetFileNameWithoutExtension(later) + "_page00002.tif");
+                    Assert.True(Ui.Get<LinkLabel>(window, "linkLabel").Visible);
+                    Ui.Call(window, "linkLabel_LinkClicked", null, null);
+                    Assert.Equal(new[] { "a.tif", later }, Directory.GetFiles(backups).Select(Path.GetFileName).OrderBy(n => n));
+                    Assert.Equal(4, Directory.GetFiles(workspace.Scans).Length);
                 });
             }
         }
@@ -180,22 +206,31 @@ namespace ScanWatcher.Tests
         }
 
         [Fact]
-        public void ContextMenuDeleteInAllDocsRemovesPagesOfSeveralFiles()
+        public void ContextMenuDeleteRemovesTheSelectedPagesAndWholeFiles()
         {
             using (var workspace = new Workspace())
             {
-                Scans.Tiff(Path.Combine(workspace.Scans, "a.tif"), 11, 12);
-                Scans.Tiff(Path.Combine(workspace.Scans, "b.tif"), 21, 22, 23);
+                string a = Path.Combine(workspace.Scans, "a.tif"), b = Path.Combine(workspace.Scans, "b.tif");
+                Scans.Tiff(b, 21, 22, 23);
                 Ui.Watch(window =>
                 {
-                    Ui.Click(window, "buttonListAll");
                     var list = Ui.Get<ListBox>(window, "listImages");
-                    Select(list, "a_page00001.tif", "b_page00002.tif");
+                    Select(list, "b_page00002.tif");
                     Ui.Click(window, "deleteToolStripMenuItem1");
-                    Assert.Equal(new[] { 12 }, Scans.Widths(Path.Combine(workspace.Scans, "a.tif")));
-                    Assert.Equal(new[] { 21, 23 }, Scans.Widths(Path.Combine(workspace.Scans, "b.tif")));
-                    Assert.Equal(3, Ui.Items(window).Length);
-                }, Ui.Answer(DialogResult.Yes));
+                    Assert.Equal(new[] { 21, 23 }, Scans.Widths(b));
+                    Assert.Equal(new[] { "b_page00001.tif", "b_page00003.tif" }, Ui.Items(window));
+                    Select(list, "b_page00003.tif");
+                    Ui.Click(window, "deleteToolStripMenuItem1");
+                    Assert.Equal(new[] { 21 }, Scans.Widths(b));
+
+                    Scans.Tiff(a, 11, 12);
+                    Ui.Click(window, "deleteToolStripMenuItem");
+                    Ui.Click(window, "buttonListAll");
+                    Select(list, "a_page00001.tif", "b_page00001.tif");
+                    Ui.Click(window, "deleteToolStripMenuItem1");
+                    Assert.Equal(new[] { 12 }, Scans.Widths(a));
+                    Assert.False(File.Exists(b));
+                }, Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.Yes));
             }
         }
 
