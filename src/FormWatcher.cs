@@ -474,6 +474,7 @@ namespace ScanWatcher
             int docID = AppHelpers.GetGlobalParm("docnumber", "Parms_Para");
 
             string extension = Path.GetExtension(attachFile.FullName);
+            string fileSynopsis = string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())); // the synopsis as the document's file name can hold it
             object noTran = null;
             decimal _cost = new Decimal(0);
             int caseCategory = AppHelpers.GetCaseCategoryID(insertedCaseID);
@@ -485,7 +486,7 @@ namespace ScanWatcher
 
             SysHelpers.ExecuteNonQuery("INSERT INTO SingleCase_NoteDoc (Case_ID, NoteDoc_ID, NoteBy, Alarm_ID, Date_Created, Synopsis, Doc_Title, Doc_Number, Time_Units, Hours, Minutes, Cost, Outlay, Doc_Status, Activity_Type, Activity_Group) VALUES ("
                    + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "', 0 ," + synoppsiDate + " ,'" + AppHelpers.Left(synoppsi ?? "", 255).Replace("'", "''") + "','"
-                   + (AppHelpers.Left(string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())) + " Scanned", (255 - extension.Length)) + extension).Replace("'", "''") + "'," + docID + ", '1', " + _hours + ", " + _mins + ", convert(money, '"
+                   + (AppHelpers.Left(fileSynopsis + " Scanned", (255 - extension.Length)) + extension).Replace("'", "''") + "'," + docID + ", '1', " + _hours + ", " + _mins + ", convert(money, '"
                    + (int)_cost + "." + AppHelpers.GetFractionDigits(_cost) + "', 103), 0," + AppHelpers.GetActivityStatusID(formMesText.getStatus()) + "," + AppHelpers.GetActivityTypeID(formMesText.getType()) + "," + AppHelpers.GetActivityGroupID(formMesText.getGroup(), caseCategory) + ")",
                    true, ref noTran);
 
@@ -515,7 +516,7 @@ namespace ScanWatcher
 
             Directory.CreateDirectory(exePathDrive + "\\PractPro\\doc\\" + actualDir);
             path = exePathDrive + "\\PractPro\\doc\\"
-            + actualDir + "\\" + docID + AppHelpers.Left(string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())) + " Scanned", (255 - extension.Length))
+            + actualDir + "\\" + docID + AppHelpers.Left(fileSynopsis + " Scanned", (255 - extension.Length))
             + extension;
 
             attachFile.CopyTo(path);
