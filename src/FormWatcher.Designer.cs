@@ -38,9 +38,9 @@ namespace ScanWatcher
 			this.pictureBox = new System.Windows.Forms.PictureBox();
 			this.listImages = new System.Windows.Forms.ListBox();
 			this.contextMenuImages = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.attachToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.refreshToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.deleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.deleteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.timer = new System.Windows.Forms.Timer(this.components);
 			this.textSearch = new System.Windows.Forms.TextBox();
 			this.comboSearchBy = new System.Windows.Forms.ComboBox();
@@ -89,7 +89,7 @@ namespace ScanWatcher
 			this.status = new System.Windows.Forms.StatusStrip();
 			this.lblCurrentUser = new System.Windows.Forms.ToolStripStatusLabel();
 			this.lblUserName = new System.Windows.Forms.ToolStripStatusLabel();
-			this.lnlSplit1 = new System.Windows.Forms.ToolStripStatusLabel();
+			this.lblSplit1 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.lblCurrentFolder = new System.Windows.Forms.ToolStripStatusLabel();
 			this.lblCurrentFolderName = new System.Windows.Forms.ToolStripStatusLabel();
 			this.lblSplitter3 = new System.Windows.Forms.ToolStripStatusLabel();
@@ -162,32 +162,32 @@ namespace ScanWatcher
 			// contextMenuImages
 			// 
 			this.contextMenuImages.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.viewToolStripMenuItem,
-            this.deleteToolStripMenuItem,
-            this.deleteToolStripMenuItem1});
+            this.attachToolStripMenuItem,
+            this.refreshToolStripMenuItem,
+            this.deleteToolStripMenuItem});
 			this.contextMenuImages.Name = "contextMenuImages";
 			this.contextMenuImages.Size = new System.Drawing.Size(124, 70);
 			// 
-			// viewToolStripMenuItem
+			// attachToolStripMenuItem
 			// 
-			this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
-			this.viewToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
-			this.viewToolStripMenuItem.Text = "Attach";
-			this.viewToolStripMenuItem.Click += new System.EventHandler(this.AttachButton_Click);
+			this.attachToolStripMenuItem.Name = "attachToolStripMenuItem";
+			this.attachToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.attachToolStripMenuItem.Text = "Attach";
+			this.attachToolStripMenuItem.Click += new System.EventHandler(this.AttachButton_Click);
+			// 
+			// refreshToolStripMenuItem
+			// 
+			this.refreshToolStripMenuItem.Name = "refreshToolStripMenuItem";
+			this.refreshToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
+			this.refreshToolStripMenuItem.Text = "Refresh";
+			this.refreshToolStripMenuItem.Click += new System.EventHandler(this.buttonRefresh_Click);
 			// 
 			// deleteToolStripMenuItem
 			// 
 			this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
 			this.deleteToolStripMenuItem.Size = new System.Drawing.Size(123, 22);
-			this.deleteToolStripMenuItem.Text = "Refresh";
-			this.deleteToolStripMenuItem.Click += new System.EventHandler(this.buttonRefresh_Click);
-			// 
-			// deleteToolStripMenuItem1
-			// 
-			this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
-			this.deleteToolStripMenuItem1.Size = new System.Drawing.Size(123, 22);
-			this.deleteToolStripMenuItem1.Text = "Delete";
-			this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.deleteToolStripMenuItem2_Click);
+			this.deleteToolStripMenuItem.Text = "Delete";
+			this.deleteToolStripMenuItem.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
 			// 
 			// timer
 			// 
@@ -274,7 +274,7 @@ namespace ScanWatcher
 			this.toolStripChangeUser.Name = "toolStripChangeUser";
 			this.toolStripChangeUser.Size = new System.Drawing.Size(147, 22);
 			this.toolStripChangeUser.Text = "Change User";
-			this.toolStripChangeUser.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+			this.toolStripChangeUser.Click += new System.EventHandler(this.toolStripChangeUser_Click);
 			// 
 			// toolStripSeparator1
 			// 
@@ -717,7 +717,7 @@ namespace ScanWatcher
 			this.status.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.lblCurrentUser,
             this.lblUserName,
-            this.lnlSplit1,
+            this.lblSplit1,
             this.lblCurrentFolder,
             this.lblCurrentFolderName,
             this.lblSplitter3,
@@ -744,11 +744,11 @@ namespace ScanWatcher
 			this.lblUserName.Size = new System.Drawing.Size(79, 17);
 			this.lblUserName.Text = "User Name";
 			// 
-			// lnlSplit1
+			// lblSplit1
 			// 
-			this.lnlSplit1.Name = "lnlSplit1";
-			this.lnlSplit1.Size = new System.Drawing.Size(11, 17);
-			this.lnlSplit1.Text = "|";
+			this.lblSplit1.Name = "lblSplit1";
+			this.lblSplit1.Size = new System.Drawing.Size(11, 17);
+			this.lblSplit1.Text = "|";
 			// 
 			// lblCurrentFolder
 			// 

@@ -65,8 +65,8 @@ namespace ScanWatcher
         private TableLayoutPanel tableLayoutPanel6;
         private Button AttachButton;
         private ContextMenuStrip contextMenuImages;
-        private ToolStripMenuItem viewToolStripMenuItem;
-        private ToolStripMenuItem deleteToolStripMenuItem;
+        private ToolStripMenuItem attachToolStripMenuItem;
+        private ToolStripMenuItem refreshToolStripMenuItem;
         private ListView listCases;
         private ColumnHeader FileName;
         private ColumnHeader FileCode;
@@ -74,7 +74,7 @@ namespace ScanWatcher
         private Button buttonLeft;
         private Button buttonRight;
         private Button buttonListAll;
-        private ToolStripMenuItem deleteToolStripMenuItem1;
+        private ToolStripMenuItem deleteToolStripMenuItem;
         private Button buttonDelete;
         private ToolStripMenuItem aboutToolStripMenuItem;
         private ToolStripMenuItem aboutScanWatcherToolStripMenuItem;
@@ -93,7 +93,7 @@ namespace ScanWatcher
         private StatusStrip status;
         private ToolStripStatusLabel lblCurrentUser;
         private ToolStripStatusLabel lblUserName;
-        private ToolStripStatusLabel lnlSplit1;
+        private ToolStripStatusLabel lblSplit1;
         private ToolStripStatusLabel lblCurrentFolder;
         private ToolStripStatusLabel lblCurrentFolderName;
         private ToolStripStatusLabel lblCopyRight;
@@ -1016,7 +1016,7 @@ namespace ScanWatcher
             }
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void toolStripChangeUser_Click(object sender, EventArgs e)
         {
             FormSelectUser formSelectUser = new FormSelectUser(this);
             formSelectUser.ShowDialog(this);
@@ -1213,7 +1213,7 @@ namespace ScanWatcher
 
         }
 
-        private void deleteToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {

@@ -153,7 +153,7 @@ namespace ScanWatcher.Tests
             using (var workspace = new Workspace(Rows))
             {
                 Scans.Png(Path.Combine(workspace.Scans, "photo.png"));
-                Ui.Watch(window => Ui.Click(window, "viewToolStripMenuItem"), Ui.Answer(DialogResult.OK, texts));
+                Ui.Watch(window => Ui.Click(window, "attachToolStripMenuItem"), Ui.Answer(DialogResult.OK, texts));
             }
             Assert.Equal(new[] { "Please select a file" }, texts);
         }

@@ -38,7 +38,7 @@ namespace ScanWatcher.Tests
                     Assert.False(Ui.Get<Button>(window, "buttonRight").Visible);
 
                     Scans.Png(Path.Combine(workspace.Scans, "photo.png"));
-                    Ui.Click(window, "deleteToolStripMenuItem");
+                    Ui.Click(window, "refreshToolStripMenuItem");
                     Assert.Equal("1/2", Ui.Status(window));
                     Assert.True(Ui.Get<Button>(window, "buttonRight").Visible);
                 });
@@ -216,18 +216,18 @@ namespace ScanWatcher.Tests
                 {
                     var list = Ui.Get<ListBox>(window, "listImages");
                     Select(list, "b_page00002.tif");
-                    Ui.Click(window, "deleteToolStripMenuItem1");
+                    Ui.Click(window, "deleteToolStripMenuItem");
                     Assert.Equal(new[] { 21, 23 }, Scans.Widths(b));
                     Assert.Equal(new[] { "b_page00001.tif", "b_page00003.tif" }, Ui.Items(window));
                     Select(list, "b_page00003.tif");
-                    Ui.Click(window, "deleteToolStripMenuItem1");
+                    Ui.Click(window, "deleteToolStripMenuItem");
                     Assert.Equal(new[] { 21 }, Scans.Widths(b));
 
                     Scans.Tiff(a, 11, 12);
-                    Ui.Click(window, "deleteToolStripMenuItem");
+                    Ui.Click(window, "refreshToolStripMenuItem");
                     Ui.Click(window, "buttonListAll");
                     Select(list, "a_page00001.tif", "b_page00001.tif");
-                    Ui.Click(window, "deleteToolStripMenuItem1");
+                    Ui.Click(window, "deleteToolStripMenuItem");
                     Assert.Equal(new[] { 12 }, Scans.Widths(a));
                     Assert.False(File.Exists(b));
                 }, Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.Yes));
