@@ -465,8 +465,8 @@ namespace ScanWatcher
 
         private void attachDocument(FileInfo attachFile)
         {
-            string synoppsi = formMesText.getText();
-            string synoppsiDate = "CONVERT(DATETIME,'" + formMesText.getDate() + "')";
+            string synopsis = formMesText.getText();
+            string synopsisDate = "CONVERT(DATETIME,'" + formMesText.getDate() + "')";
             ListViewItem act = listCases.FocusedItem;
             int insertedCaseID = (int)act.Tag;
 
@@ -474,7 +474,7 @@ namespace ScanWatcher
             int docID = AppHelpers.GetGlobalParm("docnumber", "Parms_Para");
 
             string extension = Path.GetExtension(attachFile.FullName);
-            string fileSynopsis = string.Concat(synoppsi.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())); // the synopsis as the document's file name can hold it
+            string fileSynopsis = string.Concat(synopsis.Split(Path.GetInvalidFileNameChars().Concat(@"\:?").ToArray())); // the synopsis as the document's file name can hold it
             object noTran = null;
             decimal _cost = new Decimal(0);
             int caseCategory = AppHelpers.GetCaseCategoryID(insertedCaseID);
@@ -485,13 +485,13 @@ namespace ScanWatcher
             GetDefaultTimeAndBilling(_streXpd8User, out _hours, out _mins, out _cost);
 
             SysHelpers.ExecuteNonQuery("INSERT INTO SingleCase_NoteDoc (Case_ID, NoteDoc_ID, NoteBy, Alarm_ID, Date_Created, Synopsis, Doc_Title, Doc_Number, Time_Units, Hours, Minutes, Cost, Outlay, Doc_Status, Activity_Type, Activity_Group) VALUES ("
-                   + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "', 0 ," + synoppsiDate + " ,'" + AppHelpers.Left(synoppsi ?? "", 255).Replace("'", "''") + "','"
+                   + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "', 0 ," + synopsisDate + " ,'" + AppHelpers.Left(synopsis ?? "", 255).Replace("'", "''") + "','"
                    + (AppHelpers.Left(fileSynopsis + " Scanned", (255 - extension.Length)) + extension).Replace("'", "''") + "'," + docID + ", '1', " + _hours + ", " + _mins + ", convert(money, '"
                    + (int)_cost + "." + AppHelpers.GetFractionDigits(_cost) + "', 103), 0," + AppHelpers.GetActivityStatusID(formMesText.getStatus()) + "," + AppHelpers.GetActivityTypeID(formMesText.getType()) + "," + AppHelpers.GetActivityGroupID(formMesText.getGroup(), caseCategory) + ")",
                    true, ref noTran);
 
             SysHelpers.ExecuteNonQuery("INSERT INTO NoteDocCentralTB (Case_ID, Note_Doc_ID, User_Name, Date_Created, Synopsis, Reference_No, Time_Units, Hours, Minutes, Cost, Outlay) VALUES ("
-                     + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "'," + synoppsiDate + ",'" + AppHelpers.Left("Scanned " + synoppsi, 255).Replace("'", "''")
+                     + insertedCaseID + "," + noteDocID + ",'" + sqlUser + "'," + synopsisDate + ",'" + AppHelpers.Left("Scanned " + synopsis, 255).Replace("'", "''")
                      + "','" + docID + "', '1', " + _hours + ", " + _mins + ", convert(money, '" + (int)_cost + "." + AppHelpers.GetFractionDigits(_cost) + "', 103), 0)",
                      true, ref noTran);
 
@@ -1066,7 +1066,7 @@ namespace ScanWatcher
         }
 
         //Delete the given pages from a split tiff and rebuild the tiff from the remaining pages
-        public void deletedFilesFromTif(ArrayList TempSoc, int position)
+        public void deletedFilesFromTif(ArrayList pageNames, int position)
         {
             ArrayList helpList = new ArrayList();
             helpList.Clear();
@@ -1079,9 +1079,9 @@ namespace ScanWatcher
 
             string realRoute = "";
             // Populate the delete list
-            for (int i = 0; i < TempSoc.Count; i++)
+            for (int i = 0; i < pageNames.Count; i++)
             {
-                realRoute = dirTemp[position] + "\\" + ((string)TempSoc[i]);
+                realRoute = dirTemp[position] + "\\" + ((string)pageNames[i]);
                 fileInfo = new FileInfo(realRoute);
                 elementsToDelete.Add(fileInfo);
             }

@@ -17,7 +17,7 @@ namespace ScanWatcher
         private string strDownloadURL = "http://updates.example/downloads/";
         private string strSetupFileName = @"eXpd8ScanWatcherActive.exe";
         private string strVersionFileName = @"version_sc";
-        private string strNewVesrionNumber;
+        private string strNewVersionNumber;
 
         private string strCurrentVersion;
         private string strWebSiteVersion;
@@ -54,22 +54,22 @@ namespace ScanWatcher
                             {
                                 // Downloaded version is older then one stored in web site
                                 case 1:
-                                    strNewVesrionNumber = strWebSiteVersion;
+                                    strNewVersionNumber = strWebSiteVersion;
                                     break;
                                 // Downloaded version contains most recent version
                                 default:
-                                    strNewVesrionNumber = newestVersion;
+                                    strNewVersionNumber = newestVersion;
                                     isDownloadFinish = true;
                                     break;
                             }
                         }
                         else
                         {
-                            strNewVesrionNumber = strWebSiteVersion;
+                            strNewVersionNumber = strWebSiteVersion;
                         }
 
                         // if web site has newer version, than download setup file and its version file.
-                        if (CompareVersion(strNewVesrionNumber, strCurrentVersion) > 0)
+                        if (CompareVersion(strNewVersionNumber, strCurrentVersion) > 0)
                         {
                             GetNewVersion();
                             ReportNewVersionAvailable();
@@ -193,7 +193,7 @@ namespace ScanWatcher
         /// <returns></returns>
         private bool IsUpgradeDownloaded()
         {
-            if (CompareVersion(GetDownloadedVersion(), strNewVesrionNumber) >= 0)
+            if (CompareVersion(GetDownloadedVersion(), strNewVersionNumber) >= 0)
             {
                 if (File.Exists(GetUpgradeFolder() + @"\" + strSetupFileName))
                     return true;
@@ -235,7 +235,7 @@ namespace ScanWatcher
             {
                 if (isDownloadFinish)
                 {
-                    if (MessageBox.Show(AppHelpers.GetTranslation("A newer version (") + strNewVesrionNumber + AppHelpers.GetTranslation(") of this program downloaded and ready to install.") + "\n" +
+                    if (MessageBox.Show(AppHelpers.GetTranslation("A newer version (") + strNewVersionNumber + AppHelpers.GetTranslation(") of this program downloaded and ready to install.") + "\n" +
                         AppHelpers.GetTranslation("Upgrade process is straight foward and will take few minutes only.") + "\n" +
                         AppHelpers.GetTranslation("You can continue using your current program version (") + strCurrentVersion + AppHelpers.GetTranslation(") and upgrade later.") + "\n" +
                         AppHelpers.GetTranslation("Would you like to run the new Version setup now?"),
