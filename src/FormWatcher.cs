@@ -349,7 +349,7 @@ namespace ScanWatcher
                         finally
                         {
                             if (splitter != null)
-                                ((IDisposable)splitter).Dispose();
+                                splitter.Dispose();
                         }
 
                         //create a temporal structure
@@ -508,8 +508,7 @@ namespace ScanWatcher
             string actualDir = Convert.ToString(counter - 500);
 
             string exePathDrive = AppHelpers.GetDrive();
-            int len = exePathDrive.Length;
-            if (len.ToString() == "1")
+            if (exePathDrive.Length == 1)
             {
                 exePathDrive = exePathDrive + ":";
             }
@@ -1170,8 +1169,7 @@ namespace ScanWatcher
                             {
                                 for (int j = 0; j < ListedFilesWithPos.Count; j++)
                                 {
-                                    FileWithPos temp = new FileWithPos();
-                                    temp = (FileWithPos)ListedFilesWithPos[j];
+                                    FileWithPos temp = (FileWithPos)ListedFilesWithPos[j];
                                     if (((string)selectedItemsArray[i]).Equals(temp.CurrentFile.Name))
                                     {
                                         internalPosition = temp.Position; // tmpfiles array position
@@ -1468,7 +1466,7 @@ namespace ScanWatcher
 
         private void textSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)//if enter
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 cmdSearch_Click(cmdSearch, new EventArgs());
             }
